@@ -163,7 +163,7 @@ namespace Branevik.WelmeLix
 
             foreach (string filename in args)
             {
-                string cmdLine = string.Format(@"""{0}\"" ""n"" ""{1}""", m_AppSettings.TempDir, filename);
+                string cmdLine = string.Format(@"""{0}\\"" ""n"" ""{1}""", m_AppSettings.TempDir, filename);
 
                 Process p = Process.Start(m_AppSettings.AiExtractPath, cmdLine);
 
