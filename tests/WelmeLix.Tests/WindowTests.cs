@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Branevik.Lib.Gui;
+using Xunit;
+
+namespace Branevik.WelmeLix.Tests
+{
+    public class WindowTests
+    {
+        private readonly AppVariables settings = new AppVariables();
+
+        private static ToolStripItem MenuItem(Form form, string menu, string item)
+        {
+            return ((ToolStripMenuItem)form.MainMenuStrip.Items[menu]).DropDownItems[item];
+        }
+
+        [Fact]
+        public void StartOpensTheWindowAndFileExitEndsTheProgram()
+        {
+            var seen = new List<string>();
+
+            Ui.WhileTicking(() =>
+            {
+                EncryptorForm form = Application.OpenForms.OfType<EncryptorForm>().FirstOrDefault();
+                if (form != null && seen.Count == 0)
+                {
+                    seen.AddRange(new[] { form.Text, form.Controls["inputFileTextBox"].Text, form.Controls["outputFileTextBox"].Text, Ui.Status(form) });
+                    MenuItem(form, "fileToolStripMenuItem", "exitToolStripMenuItem").PerformClick();
+                }
+            }, Init.Main);
+
+            string dir = settings.ApplicationDir;
+            Assert.Equal(new[] { "CYDEMEX to Wincomp Utility", dir + @"\COMP.TKE", dir + @"\UARCOMPS.MDS", "Ready." }, seen);
+            Assert.Empty(Application.OpenForms);
+        }
+
+        [Fact]
+        public void HelpAboutShowsTheProductAndCompanyDetailsAndClosesOnItsButton()
+        {
+            string[] lines = null;
+
+            using (var form = new EncryptorForm())
+            {
+                form.Show();
+                Ui.WhileTicking(() =>
+                {
+                    var about = Ui.Dialog() as AboutDialog;
+                    if (about != null && lines == null)
+                    {
+                        lines = about.Controls.OfType<Label>().Select(l => l.Text).ToArray();
+                        Ui.Click(about, "OK");
+                    }
+                }, () => MenuItem(form, "helpToolStripMenuItem", "abToolStripMenuItem").PerformClick());
+
+                Assert.Null(Ui.Dialog());
+            }
+
+            string shown = string.Join("\n", lines);
+            foreach (string value in new[] { settings.ProductName, Application.ProductVersion, settings.ProductCopyright,
+                settings.CompanyTechPhone, settings.CompanyFaxNumber, settings.CompanySalesPhone,
+                settings.CompanyTechEmail, settings.CompanySalesEmail, settings.CompanyUrl })
+            {
+                Assert.Contains(value, shown);
+            }
+        }
+
+        [Fact]
+        public void BrowsePutsThePickedFileUpperCasedInTheSourceBoxAndCancelChangesNothing()
+        {
+            string picked = settings.ApplicationDir + @"\picked.tke";
+            File.WriteAllBytes(picked, new byte[0]);
+
+            try
+            {
+                using (var form = new EncryptorForm())
+                {
+                    form.Show();
+                    Control source = form.Controls["inputFileTextBox"];
+                    ToolStripItem status = ((StatusStrip)form.Controls["progressStrip"]).Items["statusLabel"];
+                    Action browse = () => ((Button)form.Controls["inputBrowseButton"]).PerformClick();
+
+                    Ui.WhileTicking(() =>
+                    {
+                        Form dialog = Ui.Dialog();
+                        if (dialog != null)
+                        {
+                            Ui.Find<ComboBox>(dialog, c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = "picked.tke";
+                            Ui.Click(dialog, "Open");
+                        }
+                    }, browse);
+
+                    Assert.Equal(Path.GetFullPath(picked).ToUpper(), source.Text);
+                    Assert.Equal("Ready.", status.Text);
+
+                    status.Text = "Finished.";
+                    Ui.WhileTicking(() =>
+                    {
+                        Form dialog = Ui.Dialog();
+                        if (dialog != null)
+                            Ui.Click(dialog, "Cancel");
+                    }, browse);
+
+                    Assert.Equal(Path.GetFullPath(picked).ToUpper(), source.Text);
+                    Assert.Equal("Finished.", status.Text);
+                }
+            }
+            finally
+            {
+                File.Delete(picked);
+            }
+        }
+    }
+}
