@@ -1,5 +1,4 @@
 using System;
-using Branevik.Lib.Util;
 
 namespace Branevik.WelmeLix
 {
@@ -55,49 +54,44 @@ namespace Branevik.WelmeLix
 
         public ReadableCydemexType(CydemexType record)
         {
-            Addr1 = Text(record.Addr1);
-            Addr2 = Text(record.Addr2);
-            Price = Text(record.Price);
-            Source = Text(record.Source);
-            Fin1 = Text(record.Fin1);
-            Fin2 = Text(record.Fin2);
-            CloseDt = Text(record.CloseDt);
-            SaleDt = Text(record.SaleDt);
-            Location = Text(record.Location);
-            Site = Text(record.Site);
-            Design = Text(record.Design);
-            Exterior = Text(record.Exterior);
-            Quality = Text(record.Quality);
-            Age = Text(record.Age);
-            Condition = Text(record.Condition);
-            RoomCnt = Text(record.RoomCnt);
-            SF = Text(record.SF);
-            Basement1 = Text(record.Basement1);
-            Basement2 = Text(record.Basement2);
-            Util = Text(record.Util);
-            Heat = Text(record.Heat);
-            Garage = Text(record.Garage);
-            Porch1 = Text(record.Porch1);
-            Porch2 = Text(record.Porch2);
-            Pool = Text(record.Pool);
-            Energy1 = Text(record.Energy1);
-            Energy2 = Text(record.Energy2);
-            Fireplace = Text(record.Fireplace);
-            Other1 = Text(record.Other1);
-            Other2 = Text(record.Other2);
-            PropType = Text(record.PropType);
-            Map = Text(record.Map);
-            County = Text(record.County);
-            Extra1 = Text(record.Extra1);
-            Extra2 = Text(record.Extra2);
-            Extra3 = Text(record.Extra3);
-            Extra4 = Text(record.Extra4);
-            Extra5 = Text(record.Extra5);
-        }
-
-        private static string Text(byte[] field)
-        {
-            return StringUtility.ParseNullTerminatedEightBitString(field).Trim();
+            Addr1 = RecordField.Text(record.Addr1);
+            Addr2 = RecordField.Text(record.Addr2);
+            Price = RecordField.Text(record.Price);
+            Source = RecordField.Text(record.Source);
+            Fin1 = RecordField.Text(record.Fin1);
+            Fin2 = RecordField.Text(record.Fin2);
+            CloseDt = RecordField.Text(record.CloseDt);
+            SaleDt = RecordField.Text(record.SaleDt);
+            Location = RecordField.Text(record.Location);
+            Site = RecordField.Text(record.Site);
+            Design = RecordField.Text(record.Design);
+            Exterior = RecordField.Text(record.Exterior);
+            Quality = RecordField.Text(record.Quality);
+            Age = RecordField.Text(record.Age);
+            Condition = RecordField.Text(record.Condition);
+            RoomCnt = RecordField.Text(record.RoomCnt);
+            SF = RecordField.Text(record.SF);
+            Basement1 = RecordField.Text(record.Basement1);
+            Basement2 = RecordField.Text(record.Basement2);
+            Util = RecordField.Text(record.Util);
+            Heat = RecordField.Text(record.Heat);
+            Garage = RecordField.Text(record.Garage);
+            Porch1 = RecordField.Text(record.Porch1);
+            Porch2 = RecordField.Text(record.Porch2);
+            Pool = RecordField.Text(record.Pool);
+            Energy1 = RecordField.Text(record.Energy1);
+            Energy2 = RecordField.Text(record.Energy2);
+            Fireplace = RecordField.Text(record.Fireplace);
+            Other1 = RecordField.Text(record.Other1);
+            Other2 = RecordField.Text(record.Other2);
+            PropType = RecordField.Text(record.PropType);
+            Map = RecordField.Text(record.Map);
+            County = RecordField.Text(record.County);
+            Extra1 = RecordField.Text(record.Extra1);
+            Extra2 = RecordField.Text(record.Extra2);
+            Extra3 = RecordField.Text(record.Extra3);
+            Extra4 = RecordField.Text(record.Extra4);
+            Extra5 = RecordField.Text(record.Extra5);
         }
     }
     #endregion

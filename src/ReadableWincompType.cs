@@ -1,6 +1,4 @@
 using System;
-using System.Globalization;
-using Branevik.Lib.Util;
 
 namespace Branevik.WelmeLix
 {
@@ -74,86 +72,64 @@ namespace Branevik.WelmeLix
 
         public ReadableWincompType(WincompType record)
         {
-            ID = Text(record.ID);
-            StreetDir = Text(record.StreetDir);
-            xStreet = Text(record.xStreet);
-            Status = Text(record.Status);
-            FileNo = Text(record.FileNo);
-            Neigh = Text(record.Neigh);
-            Map = Text(record.Map);
-            xLot = Text(record.xLot);
-            Source = Text(record.Source);
-            Fin1 = Text(record.Fin1);
-            Fin2 = Text(record.Fin2);
-            Location = Text(record.Location);
-            Lease = Text(record.Lease);
-            Site = Text(record.Site);
-            Design = Text(record.Design);
-            Quality = Text(record.Quality);
-            Condition = Text(record.Condition);
-            Baths = Text(record.Baths);
-            Bas1 = Text(record.Bas1);
-            Bas2 = Text(record.Bas2);
-            Util = Text(record.Util);
-            Heat = Text(record.Heat);
-            Erg1 = Text(record.Erg1);
-            Erg2 = Text(record.Erg2);
-            Garage = Text(record.Garage);
-            Por1 = Text(record.Por1);
-            Por2 = Text(record.Por2);
-            Firepl = Text(record.Firepl);
-            Oth1 = Text(record.Oth1);
-            Oth2 = Text(record.Oth2);
-            Com1 = Text(record.Com1);
-            Com2 = Text(record.Com2);
-            NewConst = Text(record.NewConst);
-            Remodeled = Text(record.Remodeled);
-            Private = Text(record.Private);
-            TypeProp = Text(record.TypeProp);
-            Ext1 = Text(record.Ext1);
-            Ext2 = Text(record.Ext2);
-            Ext3 = Text(record.Ext3);
-            Ext4 = Text(record.Ext4);
-            Ext5 = Text(record.Ext5);
-            Age = Text(record.Age);
-            UserID = Whole(record.UserID);
-            StreetNo = Whole(record.StreetNo);
-            Photo1 = Whole(record.Photo1);
-            Photo2 = Whole(record.Photo2);
-            Price = Whole(record.Price);
-            YrBuilt = Whole(record.YrBuilt);
-            Rooms = Whole(record.Rooms);
-            Beds = Whole(record.Beds);
-            SqFt = Whole(record.SqFt);
-            LotSize = Real(record.LotSize);
-            Assessment = Real(record.Assessment);
-            Modified = new WincompDate(Text(record.Modified));
-            SystemDt = new WincompDate(Text(record.SystemDt));
-            ListDt = new WincompDate(Text(record.ListDt));
-            ContractDt = new WincompDate(Text(record.ContractDt));
-            ClosedDt = new WincompDate(Text(record.ClosedDt));
-        }
-
-        private static string Text(byte[] field)
-        {
-            return StringUtility.ParseNullTerminatedEightBitString(field).Trim();
-        }
-
-        /// <summary>
-        /// A blank or unreadable number is 0.
-        /// </summary>
-        private static long Whole(byte[] field)
-        {
-            long result;
-            long.TryParse(Text(field), out result);
-            return result;
-        }
-
-        private static float Real(byte[] field)
-        {
-            float result;
-            float.TryParse(Text(field), NumberStyles.Float, CultureInfo.InvariantCulture, out result);
-            return result;
+            ID = RecordField.Text(record.ID);
+            StreetDir = RecordField.Text(record.StreetDir);
+            xStreet = RecordField.Text(record.xStreet);
+            Status = RecordField.Text(record.Status);
+            FileNo = RecordField.Text(record.FileNo);
+            Neigh = RecordField.Text(record.Neigh);
+            Map = RecordField.Text(record.Map);
+            xLot = RecordField.Text(record.xLot);
+            Source = RecordField.Text(record.Source);
+            Fin1 = RecordField.Text(record.Fin1);
+            Fin2 = RecordField.Text(record.Fin2);
+            Location = RecordField.Text(record.Location);
+            Lease = RecordField.Text(record.Lease);
+            Site = RecordField.Text(record.Site);
+            Design = RecordField.Text(record.Design);
+            Quality = RecordField.Text(record.Quality);
+            Condition = RecordField.Text(record.Condition);
+            Baths = RecordField.Text(record.Baths);
+            Bas1 = RecordField.Text(record.Bas1);
+            Bas2 = RecordField.Text(record.Bas2);
+            Util = RecordField.Text(record.Util);
+            Heat = RecordField.Text(record.Heat);
+            Erg1 = RecordField.Text(record.Erg1);
+            Erg2 = RecordField.Text(record.Erg2);
+            Garage = RecordField.Text(record.Garage);
+            Por1 = RecordField.Text(record.Por1);
+            Por2 = RecordField.Text(record.Por2);
+            Firepl = RecordField.Text(record.Firepl);
+            Oth1 = RecordField.Text(record.Oth1);
+            Oth2 = RecordField.Text(record.Oth2);
+            Com1 = RecordField.Text(record.Com1);
+            Com2 = RecordField.Text(record.Com2);
+            NewConst = RecordField.Text(record.NewConst);
+            Remodeled = RecordField.Text(record.Remodeled);
+            Private = RecordField.Text(record.Private);
+            TypeProp = RecordField.Text(record.TypeProp);
+            Ext1 = RecordField.Text(record.Ext1);
+            Ext2 = RecordField.Text(record.Ext2);
+            Ext3 = RecordField.Text(record.Ext3);
+            Ext4 = RecordField.Text(record.Ext4);
+            Ext5 = RecordField.Text(record.Ext5);
+            Age = RecordField.Text(record.Age);
+            UserID = RecordField.Whole(record.UserID);
+            StreetNo = RecordField.Whole(record.StreetNo);
+            Photo1 = RecordField.Whole(record.Photo1);
+            Photo2 = RecordField.Whole(record.Photo2);
+            Price = RecordField.Whole(record.Price);
+            YrBuilt = RecordField.Whole(record.YrBuilt);
+            Rooms = RecordField.Whole(record.Rooms);
+            Beds = RecordField.Whole(record.Beds);
+            SqFt = RecordField.Whole(record.SqFt);
+            LotSize = RecordField.Real(record.LotSize);
+            Assessment = RecordField.Real(record.Assessment);
+            Modified = new WincompDate(RecordField.Text(record.Modified));
+            SystemDt = new WincompDate(RecordField.Text(record.SystemDt));
+            ListDt = new WincompDate(RecordField.Text(record.ListDt));
+            ContractDt = new WincompDate(RecordField.Text(record.ContractDt));
+            ClosedDt = new WincompDate(RecordField.Text(record.ClosedDt));
         }
     }
     #endregion

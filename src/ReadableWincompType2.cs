@@ -1,5 +1,4 @@
 using System;
-using Branevik.Lib.Util;
 
 namespace Branevik.WelmeLix
 {
@@ -39,39 +38,24 @@ namespace Branevik.WelmeLix
 
         public ReadableWincompType2(WincompType2 record)
         {
-            IDLink = Text(record.IDLink);
-            PhotoID = Text(record.PhotoID);
-            Address2 = Text(record.Address2);
-            VSource = Text(record.VSource);
-            LeaseFee = Text(record.LeaseFee);
-            View = Text(record.View);
-            Int_Appeal = Text(record.Int_Appeal);
-            Sig_Feat1 = Text(record.Sig_Feat1);
-            Sig_Feat2 = Text(record.Sig_Feat2);
-            Sig_Feat3 = Text(record.Sig_Feat3);
-            MCA = Text(record.MCA);
-            SalesHist1 = Text(record.SalesHist1);
-            SalesHist2 = Text(record.SalesHist2);
-            SalesHist3 = Text(record.SalesHist3);
-            Comment = Text(record.Comment);
-            Prj_Size = Text(record.Prj_Size);
-            Floor_Loc = Text(record.Floor_Loc);
-            FLP = Whole(record.FLP);
-        }
-
-        private static string Text(byte[] field)
-        {
-            return StringUtility.ParseNullTerminatedEightBitString(field).Trim();
-        }
-
-        /// <summary>
-        /// A blank or unreadable number is 0.
-        /// </summary>
-        private static long Whole(byte[] field)
-        {
-            long result;
-            long.TryParse(Text(field), out result);
-            return result;
+            IDLink = RecordField.Text(record.IDLink);
+            PhotoID = RecordField.Text(record.PhotoID);
+            Address2 = RecordField.Text(record.Address2);
+            VSource = RecordField.Text(record.VSource);
+            LeaseFee = RecordField.Text(record.LeaseFee);
+            View = RecordField.Text(record.View);
+            Int_Appeal = RecordField.Text(record.Int_Appeal);
+            Sig_Feat1 = RecordField.Text(record.Sig_Feat1);
+            Sig_Feat2 = RecordField.Text(record.Sig_Feat2);
+            Sig_Feat3 = RecordField.Text(record.Sig_Feat3);
+            MCA = RecordField.Text(record.MCA);
+            SalesHist1 = RecordField.Text(record.SalesHist1);
+            SalesHist2 = RecordField.Text(record.SalesHist2);
+            SalesHist3 = RecordField.Text(record.SalesHist3);
+            Comment = RecordField.Text(record.Comment);
+            Prj_Size = RecordField.Text(record.Prj_Size);
+            Floor_Loc = RecordField.Text(record.Floor_Loc);
+            FLP = RecordField.Whole(record.FLP);
         }
     }
     #endregion
