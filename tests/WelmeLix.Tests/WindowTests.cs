@@ -21,6 +21,7 @@ namespace Branevik.WelmeLix.Tests
         public void StartOpensTheWindowAndFileExitEndsTheProgram()
         {
             var seen = new List<string>();
+            int ticksAfterExit = 0;
 
             Ui.WhileTicking(() =>
             {
@@ -30,11 +31,16 @@ namespace Branevik.WelmeLix.Tests
                     seen.AddRange(new[] { form.Text, form.Controls["inputFileTextBox"].Text, form.Controls["outputFileTextBox"].Text, Ui.Status(form) });
                     MenuItem(form, "fileToolStripMenuItem", "exitToolStripMenuItem").PerformClick();
                 }
+                else if (form != null && ++ticksAfterExit == 50)
+                {
+                    // File > Exit left the window open: close it so that the test ends and fails.
+                    form.Close();
+                }
             }, Init.Main);
 
             string dir = settings.ApplicationDir;
             Assert.Equal(new[] { "CYDEMEX to Wincomp Utility", dir + @"\COMP.TKE", dir + @"\UARCOMPS.MDS", "Ready." }, seen);
-            Assert.Empty(Application.OpenForms);
+            Assert.True(ticksAfterExit < 50);
         }
 
         [Fact]
