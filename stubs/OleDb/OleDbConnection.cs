@@ -14,6 +14,15 @@ namespace System.Data.OleDb
     {
         internal readonly SqliteConnection Connection;
 
+        /// <summary>
+        /// Mono.Data.Sqlite keeps a list of registered functions and adds MID again on each call,
+        /// so it is registered once.
+        /// </summary>
+        static OleDbConnection()
+        {
+            SqliteFunction.RegisterFunction(typeof(MidFunction));
+        }
+
         public OleDbConnection(string connectionString)
         {
             var builder = new DbConnectionStringBuilder();
@@ -23,7 +32,6 @@ namespace System.Data.OleDb
 
         public void Open()
         {
-            SqliteFunction.RegisterFunction(typeof(MidFunction));
             Connection.Open();
         }
 
