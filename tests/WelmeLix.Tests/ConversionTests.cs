@@ -60,7 +60,7 @@ namespace Branevik.WelmeLix.Tests
                     Form box = Ui.Dialog();
                     if (box != null)
                     {
-                        progressAtMessage = ((ToolStripProgressBar)((StatusStrip)form.Controls["progressStrip"]).Items["progress"]).Value;
+                        progressAtMessage = ((ToolStripProgressBar)Ui.StatusItem(form, "progress")).Value;
                         messages.Add(Ui.MessageOf(box));
                         box.Close();
                     }

@@ -55,9 +55,17 @@ namespace Branevik.WelmeLix.Tests
             Find<Button>(parent, b => b.Text.Replace("&", "") == buttonText).PerformClick();
         }
 
+        /// <summary>
+        /// An item of the window's status strip: statusLabel, progress or progressLabel.
+        /// </summary>
+        public static ToolStripItem StatusItem(Form form, string name)
+        {
+            return ((StatusStrip)form.Controls["progressStrip"]).Items[name];
+        }
+
         public static string Status(Form form)
         {
-            return ((StatusStrip)form.Controls["progressStrip"]).Items["statusLabel"].Text;
+            return StatusItem(form, "statusLabel").Text;
         }
     }
 }

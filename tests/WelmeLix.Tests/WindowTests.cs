@@ -85,7 +85,7 @@ namespace Branevik.WelmeLix.Tests
                 {
                     form.Show();
                     Control source = form.Controls["inputFileTextBox"];
-                    ToolStripItem status = ((StatusStrip)form.Controls["progressStrip"]).Items["statusLabel"];
+                    ToolStripItem status = Ui.StatusItem(form, "statusLabel");
                     Action browse = () => ((Button)form.Controls["inputBrowseButton"]).PerformClick();
 
                     Ui.WhileTicking(() =>
