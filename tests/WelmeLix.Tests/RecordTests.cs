@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Branevik.Lib.Cydemex;
 using Xunit;
 
@@ -58,6 +59,17 @@ namespace Branevik.WelmeLix.Tests
                 new object[] { record.WCID, record.UserID, record.StreetNo, record.Photo1, record.Photo2, record.Modified, record.SystemDate,
                     record.LotSize, record.Assessment, record.Pool, record.Other, record.FinalListPrice, record.Comment });
             Assert.Equal("", new WincompRecord(old, null).Comment);
+        }
+
+        [Fact]
+        public void ACydemexRecordDescribesEachFieldByNameAndTextInOrder()
+        {
+            CydemexType record = Records.Read<CydemexType>(Records.Pack<CydemexType>("Addr1", "12 W. Birch Ln", "County", "Greene"));
+            string[] lines = record.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+
+            Assert.Equal(typeof(CydemexType).GetFields().Select(f => f.Name), lines.Select(l => l.Split(':')[0]));
+            Assert.Equal(new[] { "Addr1: 12 W. Birch Ln", "Addr2: " }, lines.Take(2));
+            Assert.Contains("County: Greene", lines);
         }
 
         [Fact]
