@@ -178,7 +178,7 @@ namespace Branevik.WelmeLix
                 }
             }
 
-            if (!File.Exists(m_AppSettings.TempDecryptedDatPath))
+            if (!File.Exists(m_AppSettings.TempExtractedDatPath))
             {
                 throw new WelmeLixException("An expected temporary file could not be found.");
             }

@@ -135,7 +135,7 @@ namespace Branevik.WelmeLix
                     // Windows paths ignore case, so upper-casing only changes how the path is
                     // displayed. This is the path later passed to the converter and deleted on
                     // success.
-                    inputFileTextBox.Text = openDialog.FileName.Trim().ToUpper();
+                    inputFileTextBox.Text = openDialog.FileName.Trim().ToUpperInvariant();
                     statusLabel.Text = @"Ready.";
                 }
             }

@@ -75,8 +75,10 @@ namespace Branevik.WelmeLix {
         public T Next() {
             var size = buffer.Length;
             // Near the end of the stream Read can return fewer bytes than size, and only that
-            // count is added to the counter.
+            // count is added to the counter; the rest of the buffer is zeroed so that a short
+            // record does not keep the previous record's bytes.
             var bytesRead = reader.Read(buffer, 0, size);
+            Array.Clear(buffer, bytesRead, size - bytesRead);
 
             // Need to determine actual size of this record as per the record length string embedded in the first five bytes
             if(firstFiveBytesIsRecordLengthString) {
@@ -118,7 +120,7 @@ namespace Branevik.WelmeLix {
                 System.GC.SuppressFinalize(this);
             }
 
-            if(reader != null) {
+            if(disposing && reader != null) {
                 reader.Close();
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Branevik.Lib.Cydemex;
@@ -30,6 +31,23 @@ namespace Branevik.WelmeLix.Tests
             Assert.Equal(new object[] { 7L, 3L, "2.5", 1997L, "", 1850L, 0.25f },
                 new object[] { record.Rooms, record.Beds, record.Baths, record.YearBuilt, record.NewConstruction, record.SqFt, record.LotSize });
             Assert.Equal(new[] { "A B", "C D", "E" }, new[] { record.Extra1, record.Extra2, record.Extra3 });
+        }
+
+        [Fact]
+        public void AShortLastRecordKeepsNoBytesOfTheRecordBefore()
+        {
+            byte[] bytes = Records.Pack<CydemexType>("Addr1", "12 N Main St", "Price", "150,000")
+                .Concat(Records.Pack<CydemexType>("Addr1", "5 Oak").Take(18)).ToArray();
+            var records = new List<CydemexType>();
+
+            using (var parser = new GenericBinaryTypeReader<CydemexType>(new MemoryStream(bytes)))
+            {
+                while (parser.HasNext)
+                    records.Add(parser.Next());
+            }
+
+            Assert.Equal(2, records.Count);
+            Assert.Equal(new byte[9], records[1].Price);
         }
 
         [Fact]

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Branevik.Lib.Gui;
 using Xunit;
@@ -73,11 +75,16 @@ namespace Branevik.WelmeLix.Tests
             }
         }
 
+        /// <summary>
+        /// Run under a Turkish culture, whose upper case of i is İ, not I.
+        /// </summary>
         [Fact]
         public void BrowsePutsThePickedFileUpperCasedInTheSourceBoxAndCancelChangesNothing()
         {
             string picked = settings.ApplicationDir + @"\picked.tke";
             File.WriteAllBytes(picked, new byte[0]);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
 
             try
             {
@@ -98,7 +105,7 @@ namespace Branevik.WelmeLix.Tests
                         }
                     }, browse);
 
-                    Assert.Equal(Path.GetFullPath(picked).ToUpper(), source.Text);
+                    Assert.Equal(Path.GetFullPath(picked).ToUpperInvariant(), source.Text);
                     Assert.Equal("Ready.", status.Text);
 
                     status.Text = "Finished.";
@@ -109,12 +116,13 @@ namespace Branevik.WelmeLix.Tests
                             Ui.Click(dialog, "Cancel");
                     }, browse);
 
-                    Assert.Equal(Path.GetFullPath(picked).ToUpper(), source.Text);
+                    Assert.Equal(Path.GetFullPath(picked).ToUpperInvariant(), source.Text);
                     Assert.Equal("Finished.", status.Text);
                 }
             }
             finally
             {
+                Thread.CurrentThread.CurrentCulture = culture;
                 File.Delete(picked);
             }
         }
