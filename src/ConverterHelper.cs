@@ -33,9 +33,9 @@ namespace Branevik.WelmeLix
                 if (m_TotalRecords == 0)
                     return 0;
 
-                double d = (double)m_TotalRecords;
-                double i = (double)m_Processed;
-                double percent = (i / d) * 100;
+                double total = m_TotalRecords;
+                double processed = m_Processed;
+                double percent = (processed / total) * 100;
 
                 // We round to a floor value
                 int value = (int)Math.Floor(percent);
@@ -246,23 +246,23 @@ namespace Branevik.WelmeLix
             {
                 using (GenericBinaryTypeReader<WincompType> parser = new GenericBinaryTypeReader<WincompType>(fs, true, 622))
                 {
-                    using (OleDbConnection writer = new OleDbConnection(m_AppSettings.ConnectionString))
+                    using (OleDbConnection connection = new OleDbConnection(m_AppSettings.ConnectionString))
                     {
-                        writer.Open();
+                        connection.Open();
 
-                        using (OleDbTransaction transaction = writer.BeginTransaction(IsolationLevel.ReadCommitted))
+                        using (OleDbTransaction transaction = connection.BeginTransaction(IsolationLevel.ReadCommitted))
                         {
                             while (!m_Canceled && parser.HasNext)
                             {
-                                WincompType i = parser.Next();
+                                WincompType wincomp = parser.Next();
 
-                                ReadableWincompType j = new ReadableWincompType(i);
+                                ReadableWincompType readableWincomp = new ReadableWincompType(wincomp);
 
-                                ReadableWincompType2 x = GetWincompType2Record(cp2List, j.ID);
+                                ReadableWincompType2 readableWincomp2 = GetWincompType2Record(cp2List, readableWincomp.ID);
 
-                                WincompRecord record = new WincompRecord(j, x);
+                                WincompRecord record = new WincompRecord(readableWincomp, readableWincomp2);
 
-                                record.OleDbInsertQuery(writer, transaction);
+                                record.OleDbInsertQuery(connection, transaction);
 
                                 m_Processed++;
                                 FireProgressChanged();
@@ -293,26 +293,26 @@ namespace Branevik.WelmeLix
             {
                 using (GenericBinaryTypeReader<CydemexType> parser = new GenericBinaryTypeReader<CydemexType>(fs))
                 {
-                    using (OleDbConnection writer = new OleDbConnection(m_AppSettings.ConnectionString))
+                    using (OleDbConnection connection = new OleDbConnection(m_AppSettings.ConnectionString))
                     {
-                        writer.Open();
+                        connection.Open();
 
-                        using (OleDbTransaction transaction = writer.BeginTransaction(IsolationLevel.ReadCommitted))
+                        using (OleDbTransaction transaction = connection.BeginTransaction(IsolationLevel.ReadCommitted))
                         {
-                            int id = GetLastCydemexId(writer, transaction, modifyDate);
+                            int id = GetLastCydemexId(connection, transaction, modifyDate);
 
                             while (!m_Canceled && parser.HasNext)
                             {
-                                CydemexType i = parser.Next();
+                                CydemexType cydemex = parser.Next();
 
-                                ReadableCydemexType j = new ReadableCydemexType(i);
+                                ReadableCydemexType readableCydemex = new ReadableCydemexType(cydemex);
 
-                                if (j.HasAddress)
+                                if (readableCydemex.HasAddress)
                                 {
                                     id++;
                                     string cydemexCode = FormatCydemexId(id, modifyDate);
-                                    WincompRecord record = new WincompRecord(j, modifyDate, cydemexCode);
-                                    record.OleDbInsertQuery(writer, transaction);
+                                    WincompRecord record = new WincompRecord(readableCydemex, modifyDate, cydemexCode);
+                                    record.OleDbInsertQuery(connection, transaction);
                                 }
 
                                 m_Processed++;
@@ -426,13 +426,13 @@ namespace Branevik.WelmeLix
                     {
                         while (parser.HasNext)
                         {
-                            WincompType2 i = parser.Next();
+                            WincompType2 wincomp2 = parser.Next();
 
-                            ReadableWincompType2 j = new ReadableWincompType2(i);
+                            ReadableWincompType2 readableWincomp2 = new ReadableWincompType2(wincomp2);
 
-                            if (!j.IsEmpty)
+                            if (!readableWincomp2.IsEmpty)
                             {
-                                cp2List.Add(j);
+                                cp2List.Add(readableWincomp2);
                             }
                         }
                     }

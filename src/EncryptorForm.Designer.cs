@@ -24,7 +24,7 @@ namespace Branevik.WelmeLix
             var exitToolStripMenuItem = new ToolStripMenuItem();
             convertDataButton = new Button();
             var helpToolStripMenuItem = new ToolStripMenuItem();
-            var abToolStripMenuItem = new ToolStripMenuItem();
+            var aboutToolStripMenuItem = new ToolStripMenuItem();
             var progressStrip = new StatusStrip();
             var sourceLabel = new Label();
             var destinationLabel = new Label();
@@ -43,14 +43,14 @@ namespace Branevik.WelmeLix
             exitToolStripMenuItem.Text = "E&xit";
             exitToolStripMenuItem.Click += exitToolStripMenuItem_Click;
             helpToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
-            abToolStripMenuItem});
+            aboutToolStripMenuItem});
             helpToolStripMenuItem.Name = "helpToolStripMenuItem";
             helpToolStripMenuItem.Size = new Size(40, 20);
             helpToolStripMenuItem.Text = "&Help";
-            abToolStripMenuItem.Name = "abToolStripMenuItem";
-            abToolStripMenuItem.Size = new Size(114, 22);
-            abToolStripMenuItem.Text = "&About";
-            abToolStripMenuItem.Click += abToolStripMenuItem_Click;
+            aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
+            aboutToolStripMenuItem.Size = new Size(114, 22);
+            aboutToolStripMenuItem.Text = "&About";
+            aboutToolStripMenuItem.Click += aboutToolStripMenuItem_Click;
             progressStrip.Items.AddRange(new ToolStripItem[] {
             statusLabel,
             progress,

@@ -94,7 +94,7 @@ namespace Branevik.WelmeLix
 
         #region Help
 
-        private void abToolStripMenuItem_Click(object sender, EventArgs e)
+        private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {
@@ -176,7 +176,7 @@ namespace Branevik.WelmeLix
             {
                 var startTime = DateTime.UtcNow;
 
-                var decryptorFile = inputFileTextBox.Text;
+                var tkeInputPath = inputFileTextBox.Text;
 
                 // The inner finally calls Reset(true) whether the steps succeed, throw or are
                 // canceled.
@@ -191,7 +191,7 @@ namespace Branevik.WelmeLix
                     // below are still called in order.
                     DoEventsIfNotCanceled();
 
-                    converter.TkeDecrypt(decryptorFile);
+                    converter.TkeDecrypt(tkeInputPath);
 
 
                     /// Create / Decrypt Database
@@ -238,7 +238,7 @@ namespace Branevik.WelmeLix
                     statusLabel.Text = @"Importing data.  Please wait.";
                     // Both branches end here, so the source file is always imported into whichever
                     // database was prepared.
-                    converter.ImportCydemexToMdb(decryptorFile);
+                    converter.ImportCydemexToMdb(tkeInputPath);
 
 
                     /// Encrypt Database
@@ -290,11 +290,11 @@ namespace Branevik.WelmeLix
                             // Reset(true) runs in the finally block.
                             Close();
 
-                            if (File.Exists(decryptorFile))
+                            if (File.Exists(tkeInputPath))
                             {
                                 // The source file is deleted only after a successful, uncanceled
                                 // import.
-                                File.Delete(decryptorFile);
+                                File.Delete(tkeInputPath);
                             }
                         }
                     }

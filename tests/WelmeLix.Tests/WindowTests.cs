@@ -61,7 +61,7 @@ namespace Branevik.WelmeLix.Tests
                         lines = about.Controls.OfType<Label>().Select(l => l.Text).ToArray();
                         Ui.Click(about, "OK");
                     }
-                }, () => MenuItem(form, "helpToolStripMenuItem", "abToolStripMenuItem").PerformClick());
+                }, () => MenuItem(form, "helpToolStripMenuItem", "aboutToolStripMenuItem").PerformClick());
 
                 Assert.Null(Ui.Dialog());
             }
