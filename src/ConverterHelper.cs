@@ -331,18 +331,15 @@ namespace Branevik.WelmeLix
         {
             string prefix = FormatCydemexId("", tkeModificationDate);
 
-            int result = GetLastCydemexIdQuery(connection, transaction, prefix);
-
-            return result;
+            return GetLastCydemexIdQuery(connection, transaction, prefix);
         }
 
         private string FormatCydemexId(int nextId, DateTime tkeModificationDate)
         {
             if (nextId > 9999)
             {
-                string format2 = "No more than {0} records may be imported for a given month.";
-                string msg2 = string.Format(format2, 9999);
-                throw new WelmeLixException(msg2);
+                string msg = string.Format("No more than {0} records may be imported for a given month.", 9999);
+                throw new WelmeLixException(msg);
             }
 
             if (nextId <= 0)
@@ -370,15 +367,13 @@ namespace Branevik.WelmeLix
             }
 
             string strId = string.Format(zeroBuffered, nextId);
-            string result = FormatCydemexId(strId, tkeModificationDate);
-            return result;
+            return FormatCydemexId(strId, tkeModificationDate);
         }
 
         private string FormatCydemexId(string idString, DateTime tkeModificationDate)
         {
             string yearMonth = tkeModificationDate.ToString("yy-MM");
-            string result = string.Format("B{0}-{1}", yearMonth, idString);
-            return result;
+            return string.Format("B{0}-{1}", yearMonth, idString);
         }
 
         private int GetLastCydemexIdQuery(OleDbConnection connection, OleDbTransaction transaction, string prefix)
@@ -455,8 +450,7 @@ namespace Branevik.WelmeLix
                 return val.IDLink.Equals(id);
             };
 
-            ReadableWincompType2 item = cp2List.Find(query);
-            return item;
+            return cp2List.Find(query);
         }
 
         #endregion Wincomp Type 2 method Stuff

@@ -98,19 +98,10 @@ namespace Branevik.WelmeLix
         {
             try
             {
-                var productName = appSettings.ProductName;
-                var productVersion = Application.ProductVersion;
-                var productCopyright = appSettings.ProductCopyright;
-                var companySalesPhone = appSettings.CompanySalesPhone;
-                var companyTechPhone = appSettings.CompanyTechPhone;
-                var companyFaxNumber = appSettings.CompanyFaxNumber;
-                var companySalesEmail = appSettings.CompanySalesEmail;
-                var companyTechEmail = appSettings.CompanyTechEmail;
-                var companyUrl = appSettings.CompanyUrl;
-
-                using (var aboutDialog = new AboutDialog(productName, productVersion, productCopyright,
-                    companyTechPhone, companyFaxNumber, companySalesPhone, companyTechEmail, companySalesEmail,
-                    companyUrl))
+                using (var aboutDialog = new AboutDialog(appSettings.ProductName, Application.ProductVersion,
+                    appSettings.ProductCopyright, appSettings.CompanyTechPhone, appSettings.CompanyFaxNumber,
+                    appSettings.CompanySalesPhone, appSettings.CompanyTechEmail, appSettings.CompanySalesEmail,
+                    appSettings.CompanyUrl))
                 {
                     aboutDialog.ShowDialog(this);
                 }
@@ -371,8 +362,7 @@ namespace Branevik.WelmeLix
         /// </summary>
         private void converter_ProgressChanged(object sender, EventArgs e)
         {
-            var progressPercent = converter.ProgressPercent;
-            SetProgress(progressPercent);
+            SetProgress(converter.ProgressPercent);
         }
 
         #endregion

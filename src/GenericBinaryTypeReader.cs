@@ -22,8 +22,7 @@ namespace Branevik.WelmeLix {
 
         public long TotalBytes {
             get {
-                var length = this.reader.BaseStream.Length;
-                return length;
+                return this.reader.BaseStream.Length;
             }
         }
 
@@ -35,8 +34,7 @@ namespace Branevik.WelmeLix {
 
         public long RemainingBytes {
             get {
-                var result = this.TotalBytes - this.ReadBytes;
-                return result;
+                return this.TotalBytes - this.ReadBytes;
             }
         }
 
@@ -44,22 +42,19 @@ namespace Branevik.WelmeLix {
             get {
                 // Integer division drops a trailing partial record; for example, 250 bytes with
                 // 100-byte records gives 2 items.
-                var result = this.TotalBytes / buffer.Length;
-                return result;
+                return this.TotalBytes / buffer.Length;
             }
         }
 
         public long ReadItems {
             get {
-                var result = this.ReadBytes / buffer.Length;
-                return result;
+                return this.ReadBytes / buffer.Length;
             }
         }
 
         public long RemainingItems {
             get {
-                var result = this.RemainingBytes / buffer.Length;
-                return result;
+                return this.RemainingBytes / buffer.Length;
             }
         }
 
@@ -67,8 +62,7 @@ namespace Branevik.WelmeLix {
             get {
                 // Uses the byte counter rather than the stream position, so it is true while even
                 // one byte remains.
-                var result = this.RemainingBytes > 0;
-                return result;
+                return this.RemainingBytes > 0;
             }
         }
 
@@ -97,7 +91,7 @@ namespace Branevik.WelmeLix {
 
                 // With a declared length of 80 and a configured size of 100, difference is -20, so
                 // the stream moves back 20 bytes and the counter advances by a net 80.
-                var difference = actualSize - (this.actualRecordSizeBytes);
+                var difference = actualSize - this.actualRecordSizeBytes;
                 if(difference != 0) {
                     reader.BaseStream.Seek(difference, SeekOrigin.Current);
                     totalBytesRead += difference;

@@ -284,8 +284,7 @@ namespace Branevik.WelmeLix
 
 					try
 					{
-						var newDate = new DateTime(year, month, day);
-						return newDate;
+						return new DateTime(year, month, day);
 					}
 					catch (Exception)
 					{ }
@@ -379,8 +378,7 @@ namespace Branevik.WelmeLix
 				}
 				else
 				{
-					var bathsLong = LongVal(bathsSplit[0]);
-					baths = bathsLong.ToString();
+					baths = LongVal(bathsSplit[0]).ToString();
 				}
 			}
 		}
@@ -417,8 +415,7 @@ namespace Branevik.WelmeLix
 
 			if (val >= int.MinValue && val <= int.MaxValue)
 			{
-				int intVal = (int)val;
-				return intVal;
+				return (int)val;
 			}
 			else
 			{
@@ -624,7 +621,7 @@ namespace Branevik.WelmeLix
 			Quality = record.Quality;
 			ParseCydemexYearBuiltAndNewConstruction(tkeModificationDate, record.Age, out YearBuilt, out NewConstruction);
 
-			Condition = record.Condition.ToString();
+			Condition = record.Condition;
 			ParseCydemexRoomCounts(record.RoomCnt, out Rooms, out Beds, out Baths);
 			SqFt = IntVal(record.SF);
 			Basement1 = record.Basement1;
