@@ -112,10 +112,10 @@ namespace Branevik.WelmeLix {
             if(disposing) {
                 // Finalization is suppressed only on an explicit Dispose.
                 System.GC.SuppressFinalize(this);
-            }
 
-            if(disposing && reader != null) {
-                reader.Close();
+                if(reader != null) {
+                    reader.Close();
+                }
             }
         }
 
